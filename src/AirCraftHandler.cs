@@ -227,9 +227,9 @@ public class AirCraftHandler : MonoBehaviour {
 			Rope.SetActive(false);
 		}
 
-		// The mission type is chosen by which marker object exists in the active mission. These
-		// flags are never cleared here, so once one is set it stays true for later levels in the
-		// same session.
+		// The mission type is chosen by which marker object exists in the active mission. The flags
+		// are cleared first, so a level never keeps the type of the one before.
+		isJustMovement = isPicknDrop = isRingCollection = false;
 		if(GameObject.Find("JustMove")){ isJustMovement = true; }
 		if(GameObject.Find("PicknDrop")){ isPicknDrop = true; }
 		if(GameObject.Find("RingCollect")){ isRingCollection = true; }
@@ -724,9 +724,10 @@ public class AirCraftHandler : MonoBehaviour {
 			CrashCamera.enabled = false;
 		}
 		// The rating dialog appears on every second completion. The counter resets to 0 after it
-		// shows, and "Not now" also sets it to 0. "Like it" stores -1, so the count goes 0, 1 and
-		// the dialog returns two completions later.
-		PlayerPrefs.SetInt ("rateus", PlayerPrefs.GetInt ("rateus", 0) + 1);
+		// shows, and "Not now" also sets it to 0. "Like it" stores -1, which stops the count, so the
+		// dialog does not come back.
+		if (PlayerPrefs.GetInt ("rateus", 0) != -1)
+			PlayerPrefs.SetInt ("rateus", PlayerPrefs.GetInt ("rateus", 0) + 1);
 		if (PlayerPrefs.GetInt ("rateus", 0) == 2 && PlayerPrefs.GetInt ("rateus", 0) != -1) {
 			// While the rating dialog is open, the game-over buttons are disabled so they cannot
 			// be pressed underneath it.
@@ -874,6 +875,7 @@ public class AirCraftHandler : MonoBehaviour {
 	{
 		Time.timeScale = 1;
 		GameConstants.Reset();
+		GameConstants.totalCoins = PlayerPrefs.GetInt("totalcoins");
 		gameTimer.reset();
 
 		// levelNo stops at the last level, and pressing Next there replays it.
@@ -908,6 +910,7 @@ public class AirCraftHandler : MonoBehaviour {
 		Time.timeScale = 1;
 
 		GameConstants.Reset();
+		GameConstants.totalCoins = PlayerPrefs.GetInt("totalcoins");
 		GameObject.Find("Sensor").GetComponent<Sensor>().Reset();
 		PauseButton.SetActive(true);
 		ScrollerBg.SetActive(true);

@@ -133,6 +133,8 @@ public class LevelSelection : MonoBehaviour {
 			disableSelection  = true;
 		}
 		Vector3 curPosition = cam.ScreenToWorldPoint(curScreenPoint) + offset;
+		// The strip follows the finger, within the same bounds Start keeps.
+		transform.position = new Vector3(Mathf.Clamp(curPosition.x, -178, -100), transform.position.y, transform.position.z);
 		// Re-bases oldPoint every frame, so the 1.3 threshold compares against the previous frame,
 		// not the press start.
 		OnMouseDown();

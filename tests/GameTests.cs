@@ -278,4 +278,43 @@ public class GameTests : Play
 		Assert.False(GameConstants.isGameOver || GameConstants.isCrashed);
 		Assert.Equal(0, GameConstants.totalCoins);
 	}
+
+	[Fact]
+	public void NextFromJustMoveToRingCollection_DropPointHidden_CompletedOnce()
+	{
+		Fly(1);
+		Complete();
+		Click("Over_NextButton", "FlyButton");
+		Assert.Equal(2, GameConstants.levelNo);
+		Assert.False(Shown("DropPoint"));
+		Complete(2, 2);
+		Assert.Equal("80", Text("Over_Text_Coins"));
+		Assert.Equal(130, PlayerPrefs.GetInt("totalcoins"));
+	}
+
+	[Fact]
+	public void TotalEarningKeepsGrowing_AfterNextAndRestart()
+	{
+		Fly(0);
+		Complete(2);
+		Click("Over_NextButton", "FlyButton");
+		Complete();
+		Assert.Equal("115", Text("Over_Text_Total_Earning"));
+		Click("button_notnow", "Over_RestartButton", "FlyButton");
+		Complete();
+		Assert.Equal(165, PlayerPrefs.GetInt("totalcoins"));
+	}
+
+	[Fact]
+	public void RatingDialog_StaysAwayOnceLiked()
+	{
+		PlayerPrefs.SetInt("rateus", -1);
+		for (int i = 0; i < 3; i++)
+		{
+			Fly(1);
+			Complete();
+			Assert.False(Shown("RatingDialog"));
+		}
+		Assert.Equal(-1, PlayerPrefs.GetInt("rateus"));
+	}
 }

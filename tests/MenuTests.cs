@@ -132,4 +132,19 @@ public class MenuTests : Play
 		PlayerLoop.Frame();
 		Assert.Equal("Game", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void DragScrollsTheStripWithinItsBounds_AndSelectsNothing()
+	{
+		OpenLevelSelection();
+		Transform strip = GameObject.Find("LevelStrip").transform;
+		PlayerLoop.Drag(100, 60, 0);
+		Assert.Equal(-140, strip.position.x, 3);
+		Assert.Equal(0, GameConstants.levelNo);
+		Assert.Null(GameObject.Find("Hover").transform.parent.GetComponent<Level>());
+		PlayerLoop.Drag(100, 0, 0);
+		Assert.Equal(-178, strip.position.x, 3);
+		PlayerLoop.Drag(0, 200, 0);
+		Assert.Equal(-100, strip.position.x, 3);
+	}
 }
