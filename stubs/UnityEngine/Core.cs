@@ -116,7 +116,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-		public static string bundleIdentifier = "com.example.helicoptermissions";
+		public static string bundleIdentifier = "com.example.game";
 		public static string loadedLevelName;
 		public static bool quitRequested;
 		internal static string pendingLevel;
