@@ -30,6 +30,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t)
 		{
 			if (t > 0) { PlayerLoop.Schedule(t, () => Destroy(obj, 0)); return; }
+			obj.destroyed = true;
 			Component component = obj as Component;
 			if (component != null) component.gameObject.components.Remove(component);
 			else ((GameObject)obj).Remove();
@@ -86,8 +87,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component
 		{
-			List<T> found = Components<T>();
-			return found.Count > 0 ? found[0] : null;
+			return (T)components.Find(c => c is T);
 		}
 
 		public Component GetComponent(string type) { return components.Find(c => c.GetType().Name == type); }

@@ -22,7 +22,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
 				if (!b.started && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; b.Call("Start"); }
 			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
-				if (b.started && b.enabled && b.gameObject.activeInHierarchy && b.gameObject.components.Contains(b)) b.Call("Update");
+				if (b.started && b.enabled && b.gameObject.activeInHierarchy && !b.destroyed) b.Call("Update");
 			List<KeyValuePair<double, Action>> due = timed.FindAll(t => t.Key <= Time.now + 1e-6);
 			timed.RemoveAll(due.Contains);
 			foreach (KeyValuePair<double, Action> t in due) t.Value();
