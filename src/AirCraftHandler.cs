@@ -560,9 +560,9 @@ public class AirCraftHandler : MonoBehaviour {
 						break;
 					}
 				}
-			}else {
+			}else if (missionIndex < missionArray[GameConstants.levelNo].levelValues.Length) {
 				// Positive hurdles must be hit in exactly the listed order. missionIndex points at
-				// the next one expected.
+				// the next one expected; once all are passed, further hurdles no longer count.
 				if (missionArray[GameConstants.levelNo].levelValues[missionIndex] == hurdleIndex) {
 					
 					RingpassAudioSource.Play();
@@ -588,6 +588,7 @@ public class AirCraftHandler : MonoBehaviour {
 					if(hurdleIndex!=5 && hurdleIndex!=6 && hurdleIndex!=7)
 					{
 						Debug.Log("Mission Failed ");
+						GameConstants.isGameOver = true;
 						ShowMissionStatMessage ("Level Failed", "MissionFailed");
 					}else if(hurdleIndex == 5){
 					
@@ -656,7 +657,7 @@ public class AirCraftHandler : MonoBehaviour {
 
 		camSwitchFlagNum++;
 
-		if(camSwitchFlagNum > cameras.Length)
+		if(camSwitchFlagNum >= cameras.Length)
 		{
 			camSwitchFlagNum = 0;
 		}
@@ -882,6 +883,7 @@ public class AirCraftHandler : MonoBehaviour {
 		if (GameConstants.levelNo < GameConstants.totalLevels - 1) {
 			GameConstants.levelNo ++;
 		}
+		if(GameConstants.levelNo >= 5) 	mm = 6; else  mm = 5;
 
 		currentCoins = 0;
 		GameObject.Find("Sensor").GetComponent<Sensor>().Reset();

@@ -41,9 +41,11 @@ public class GameTests : Play
 		Assert.Equal("95", Text("Over_Text_Coins"));
 
 		Fly(0);
-		Pass(1);
+		Log();
+		Pass(1, 3);
 		PlayerLoop.Run(3);
 		Assert.Equal("Level Failed", Text("Text_Caption"));
+		Assert.Single(Log().Split('\n'), line => line.Contains("show interstitial"));
 		Assert.False(Shown("Over_NextButton"));
 	}
 
@@ -54,6 +56,7 @@ public class GameTests : Play
 		Assert.False(Shown("DropPoint"));
 		Pass(2);
 		Assert.True(Shown("DropPoint"));
+		Pass(2);
 		Enter("DropPoint");
 		PlayerLoop.Run(4.5f);
 		Assert.Equal("Level Completed", Text("MissionStatsDisplayMessage"));
@@ -207,6 +210,8 @@ public class GameTests : Play
 		Click("CameraButton");
 		Assert.False(Aircraft.cameras[0].enabled);
 		Assert.True(Aircraft.cameras[1].enabled);
+		Click("CameraButton");
+		Assert.True(Aircraft.cameras[0].enabled);
 	}
 
 	[Fact]
