@@ -910,6 +910,8 @@ public class AirCraftHandler : MonoBehaviour {
 			pause = false;
 		}
 		Time.timeScale = 1;
+		// A landing left by the restart must not complete the new run.
+		CancelInvoke();
 
 		GameConstants.Reset();
 		GameConstants.totalCoins = PlayerPrefs.GetInt("totalcoins");

@@ -142,10 +142,13 @@ public class GameTests : Play
 		Assert.Equal("4:59", Text("Text_Time"));
 
 		Pass(2);
+		Enter("DropPoint");
 		Click("PauseButton", "Pause_RestartButton");
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Shown("FlyButton"));
 		Assert.False(Shown("DropPoint"));
+		PlayerLoop.Run(4);
+		Assert.False(GameConstants.isGameOver);
 		Assert.NotNull(Scenes.NextHurdle(2));
 		Log();
 		Click("FlyButton", "PauseButton", "Pause_MenuButton");

@@ -191,7 +191,15 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 		}
 
-		public void Invoke(string methodName, float time) { PlayerLoop.Schedule(time, () => Call(methodName)); }
+		int invokeGeneration;
+
+		public void Invoke(string methodName, float time)
+		{
+			int generation = invokeGeneration;
+			PlayerLoop.Schedule(time, () => { if (generation == invokeGeneration) Call(methodName); });
+		}
+
+		public void CancelInvoke() { invokeGeneration++; }
 
 		public void StartCoroutine(System.Collections.IEnumerator routine)
 		{
