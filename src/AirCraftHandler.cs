@@ -122,7 +122,7 @@ public class AirCraftHandler : MonoBehaviour {
 		FlyButton = GameObject.Find("FlyButton").GetComponent<DialogButton>();
 		FlyButton.TouchDown_Click_Event += FlyButton_OnClick;
 
-		iTween.PunchPosition(FlyButton.gameObject, iTween.Hash("x", (float)0.5, "time", 1, "delay", 0.4f, "looptype", "loop", "easetype", iTween.EaseType.easeOutQuad));
+		iTween.PunchPosition(FlyButton.gameObject, iTween.Hash("x", 0.5f, "time", 1, "delay", 0.4f, "looptype", "loop", "easetype", iTween.EaseType.easeOutQuad));
 		FlyButton.gameObject.SetActive(false);
 		ObjectiveBackGround.SetActive(false);
 		joyStickController = GameObject.Find("JoyStick");
@@ -147,7 +147,7 @@ public class AirCraftHandler : MonoBehaviour {
 			
 			FlyButton.gameObject.SetActive(true);
 			ObjectiveBackGround.SetActive(true);
-			missionArray = new MissionLevels[12];
+			missionArray = new MissionLevels[GameConstants.totalLevels];
 			for (int i = 0; i < missionArray.Length; i++) missionArray[i] = new MissionLevels();
 
 			// Each levelValues array is the ordered list of hurdle indices that must be passed in
@@ -550,11 +550,9 @@ public class AirCraftHandler : MonoBehaviour {
 			// in the level's list and never fail the mission. None of the lists here contain
 			// negative values, so this branch never matches as the table stands.
 			if(hurdleIndex<0){
-				bool found = false;
 				for (int i=0;i<missionArray[GameConstants.levelNo].levelValues.Length;i++) {
 				
 					if(missionArray[GameConstants.levelNo].levelValues[i]==hurdleIndex){
-						found = true;
 						missionIndex++;
 						CalculateScore(hurdleIndex);
 						break;
@@ -968,23 +966,23 @@ public class AirCraftHandler : MonoBehaviour {
 	
 	public AudioSource CreateAudioSource(AudioClip clip)
 	{
-		AudioSource aaAudio = gameObject.AddComponent<AudioSource>();
-		aaAudio.clip = clip;
-		aaAudio.playOnAwake = false;
-		aaAudio.loop = false;
-		aaAudio.rolloffMode = AudioRolloffMode.Linear;
-		aaAudio.Stop();
-		return aaAudio;
+		AudioSource audioSource = gameObject.AddComponent<AudioSource>();
+		audioSource.clip = clip;
+		audioSource.playOnAwake = false;
+		audioSource.loop = false;
+		audioSource.rolloffMode = AudioRolloffMode.Linear;
+		audioSource.Stop();
+		return audioSource;
 	}
 
 	/// <summary>
 	/// Clones the scene object named "Timer" so that each handler gets its own countdown instance
 	/// with the given duration.
 	/// </summary>
-	Timer CreateTimer(int delay_) {
-		GameObject aaTimer = (GameObject) Instantiate(GameObject.Find("Timer").gameObject, Vector3.zero, Quaternion.identity);
-		Timer aaScript = (Timer) aaTimer.GetComponent("Timer");
-		aaScript.SetTimeDuration(delay_);
-		return aaScript;
+	Timer CreateTimer(int duration) {
+		GameObject timerObject = (GameObject) Instantiate(GameObject.Find("Timer").gameObject, Vector3.zero, Quaternion.identity);
+		Timer timer = (Timer) timerObject.GetComponent("Timer");
+		timer.SetTimeDuration(duration);
+		return timer;
 	}
 }
