@@ -1,4 +1,3 @@
-using System;
 using System.Runtime.InteropServices;
 using UnityEngine;
 
@@ -70,11 +69,11 @@ public class MainMenuScript : MonoBehaviour
 	private void Start()
 	{
 		sceneSwitcher = GameObject.Find ("SceneSwitcher").GetComponent<SceneSwitcher> ();
-		GameObject.Find("PlayButton").GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.playButton_OnClickListener);
+		GameObject.Find("PlayButton").GetComponent<DialogButton>().TouchDown_Click_Event += playButton_OnClickListener;
 		
 		
-		GameObject.Find("MoreButton").GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.moreButton_OnClickListener);
-		GameObject.Find("FeedbackButton").GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.feedbackButton_OnClickListener);
+		GameObject.Find("MoreButton").GetComponent<DialogButton>().TouchDown_Click_Event += moreButton_OnClickListener;
+		GameObject.Find("FeedbackButton").GetComponent<DialogButton>().TouchDown_Click_Event += feedbackButton_OnClickListener;
 		removeAdsButton = GameObject.Find("RemoveAdsButton").GetComponent<DialogButton>();
 		removeAdsButton.TouchDown_Click_Event += RemoveAdsButton_OnClick;
 		restoreAdsButton = GameObject.Find("RestoreAdsButton").GetComponent<DialogButton>();
@@ -123,8 +122,7 @@ public class MainMenuScript : MonoBehaviour
 			// Every "Button"-tagged button is disabled while the dialog is open; the OK handler
 			// turns them back on.
 			GameObject[] array = GameObject.FindGameObjectsWithTag("Button");
-			int num = array.Length;
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < array.Length; i++)
 			{
 				array[i].gameObject.GetComponent<DialogButton>().SetActive(false);
 			}
@@ -135,9 +133,8 @@ public class MainMenuScript : MonoBehaviour
 	{
 		this.PlayButtonSound();
 		GameObject[] array = GameObject.FindGameObjectsWithTag("Button");
-		int num = array.Length;
 		this.lockedMissionDialog.SetActive(false);
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < array.Length; i++)
 		{
 			array[i].gameObject.GetComponent<DialogButton>().SetActive(true);
 		}

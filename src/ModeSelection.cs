@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class ModeSelection : MonoBehaviour
@@ -20,9 +19,9 @@ public class ModeSelection : MonoBehaviour
 	private void Start()
 	{
 		SceneSwitcher = GameObject.Find ("SceneSwitcher").GetComponent<SceneSwitcher> ();
-		CareerModeButton.GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.CareerModeButton_OnClick);
-		FreeModeButton.GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.FreeModeButton_OnClick);
-		BackButton.GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.BackButton_OnClick);
+		CareerModeButton.GetComponent<DialogButton>().TouchDown_Click_Event += CareerModeButton_OnClick;
+		FreeModeButton.GetComponent<DialogButton>().TouchDown_Click_Event += FreeModeButton_OnClick;
+		BackButton.GetComponent<DialogButton>().TouchDown_Click_Event += BackButton_OnClick;
 		ButtonSoundObject = GameObject.Find("ButtonSoundObject");
 	}
 
