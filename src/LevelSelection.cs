@@ -170,7 +170,6 @@ public class LevelSelection : MonoBehaviour {
 					}
 					else
 					{
-						Vector3 p = hit.collider.transform.position;
 						HoverSprite.transform.parent = hit.collider.transform;
 						HoverSprite.transform.localPosition = new Vector3(0 , 0 , 0 );
 						GameConstants.levelNo = hit.collider.GetComponent<Level>().tag;
