@@ -11,12 +11,12 @@ public class PlaneCollisionDetection : MonoBehaviour
 	{
 		// Any collider not tagged Hurdle crashes the plane; the isGameOver guard makes it fire
 		// only once.
-		if (!GameConstants.isGameOver && !(collider == null) && !(collider.tag == "Hurdle"))
+		if (!GameConstants.isGameOver && collider != null && collider.tag != "Hurdle")
 		{
 			GameConstants.isGameOver = true;
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.prefab_detonator, base.transform.position, base.transform.rotation);
+			GameObject detonator = (GameObject)UnityEngine.Object.Instantiate(this.prefab_detonator, base.transform.position, base.transform.rotation);
 			// The explosion object is removed after 5 seconds.
-			UnityEngine.Object.Destroy(gameObject, 5f);
+			UnityEngine.Object.Destroy(detonator, 5f);
 			GameConstants.isCrashed = true;
 			GameObject.FindGameObjectWithTag("Player").GetComponent<AirCraftHandler>().ShowMissionStatMessage("Crashed", "MissionFailed");
 			// A drag of 50 slows the plane's root body almost at once.
