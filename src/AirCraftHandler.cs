@@ -67,7 +67,7 @@ public class AirCraftHandler : MonoBehaviour {
 		GameConstants.Reset();
 		GameConstants.totalCoins = PlayerPrefs.GetInt("totalcoins");
 		// Levels from index 5 onward get a six-minute countdown, and earlier ones get five.
-		// ResetAirCraft repeats this rule, so change both together.
+		// ResetAirCraft and Next repeat this rule, so change all three together.
 		if (GameConstants.levelNo >= 5)  mm = 6; else mm = 5;
 		ss = 0;
 		
